@@ -207,11 +207,11 @@ public class UDAnimeManager : LocalMono2
                 {
                     if (ssae.name.CompareTo("next") == 0)
                     {
-                        SysScene.YonkomaViewSceneManager.SetBackButton(ssae);
+                        SysScene.YonkomaViewSceneManager.SetNextButton(ssae);
                     }
                     else if (ssae.name.CompareTo("back") == 0)
                     {
-                        SysScene.YonkomaViewSceneManager.SetNextButton(ssae);
+                        SysScene.YonkomaViewSceneManager.SetBackButton(ssae);
                     }
                     else if (ssae.name.Contains("4viewer_"))
                     {

@@ -1,0 +1,9 @@
+/*
+ * One hint of a stage.
+ */
+[System.Serializable]
+public class HintTextSettings
+{
+	public string SceneName;
+	public string Text;
+}
