@@ -15,7 +15,6 @@ public class Script_SpriteStudio_Root : MonoBehaviour
 	public enum PlayStyle
 	{
 		NO_CHANGE,
-		NORMAL,
 	}
 
 	public class Animation

@@ -16,7 +16,6 @@ namespace UnityEngine
 		WindowsEditor,
 		IPhonePlayer,
 		Android,
-		LinuxPlayer,
 	}
 
 	public enum KeyCode
