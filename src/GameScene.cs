@@ -20,6 +20,7 @@ public class GameScene : MonoBehaviour
 	GameObject stageParent;
 	int komaNum = 1;
 	int komaCurrent = 1;
+	bool cursorActive = true;
 	AnimationNumber komaMover;
 
 	public void SetAdCancelSsae(Script_SpriteStudio_Root ssae) { adCancelSsae = ssae; }
@@ -38,14 +39,18 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts the stage at its start koma (1-based) and shows the cursors that koma allows.
+	/// Puts another stage object (a new stage, a retry) at its start koma (1-based), or keeps the
+	/// koma of the same one, and shows the cursors that koma allows.
 	/// </summary>
 	public void SetStageToKomaMover(GameObject stageParent, int komaNum, int startKoma)
 	{
-		this.stageParent = stageParent;
+		if (stageParent != this.stageParent)
+		{
+			this.stageParent = stageParent;
+			komaCurrent = startKoma;
+			stageParent.transform.SetLocalPosX(-(startKoma - 1) * KomaWidth);
+		}
 		this.komaNum = komaNum;
-		komaCurrent = startKoma;
-		stageParent.transform.SetLocalPosX(-(startKoma - 1) * KomaWidth);
 		SetCursorActive(true);
 	}
 
@@ -70,7 +75,7 @@ public class GameScene : MonoBehaviour
 			komaMover = null;
 			komaCurrent = koma;
 			sysScene.GetComponent<UDAnimeManager>().StartAtKomaCheck(komaCurrent - 1);
-			SetCursorActive(true);
+			SetCursorActive(cursorActive);
 		});
 	}
 
@@ -89,10 +94,11 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the cursors where a move is possible, or hides both.
+	/// Shows the cursors where a move is possible, or hides both; the end of a slide keeps this.
 	/// </summary>
 	public void SetCursorActive(bool active)
 	{
+		cursorActive = active;
 		setCursor("bt_koma_next", active && komaCurrent < komaNum);
 		setCursor("bt_koma_prev", active && komaCurrent > 1);
 	}

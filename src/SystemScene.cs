@@ -71,12 +71,13 @@ public class SystemScene : MonoBehaviour
 		TwitterTextListProp = AppHelper.LoadSettings<TwitterTextList>();
 		sceneSettingsList = AppHelper.LoadSettings<SceneSettingsList>();
 
+		// Before UDAnimeManager, so that the collider clicked is known when it checks touches.
+		DbgDisp = gameObject.AddComponent<DebugDisplay>();
 		udAnimeManager = gameObject.AddComponent<UDAnimeManager>();
 		udAnimeManager.SysScene = this;
 		StgSelectSceneManager = gameObject.AddComponent<StgSelectScene>();
 		GameSceneManager = gameObject.AddComponent<GameScene>();
 		YonkomaViewSceneManager = gameObject.AddComponent<YonkomaViewScene>();
-		DbgDisp = gameObject.AddComponent<DebugDisplay>();
 		Aamc = gameObject.AddComponent<SoundManager>();
 
 		float volume = GameDataInstance.TryLoad().CurrentData.SoundOnFlg ? 1 : 0;
@@ -92,13 +93,15 @@ public class SystemScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fades out, loads the scene and fades in; refused while a change is under way.
+	/// Fades out, loads the scene and fades in; refused while a change is under way. The old scene
+	/// takes no input meanwhile.
 	/// </summary>
 	public bool ChangeScene(string sceneName)
 	{
 		if (isChangingScene)
 			return false;
 		isChangingScene = true;
+		udAnimeManager.SetStateNone();
 		fadeManager.PrepareFadeOutState(() =>
 		{
 			loadScene(sceneName);
@@ -120,6 +123,7 @@ public class SystemScene : MonoBehaviour
 		foreach (string sspj in UsingSspjList)
 			created.Add(Instantiate(Resources.Load("Prefabs/" + sspj, typeof(GameObject)) as GameObject, positionAdjust.transform));
 		CurrentSceneName = sceneName;
+		udAnimeManager.ClearEscapeStack();
 		udAnimeManager.InitializeSsae();
 		// Kept only now: StgSelectScene destroys what came before while the scene initializes.
 		instantiateObjects.AddRange(created);

@@ -310,6 +310,7 @@ public class UDAnimeManager : LocalMono2
         lockBackKey = false;
         escapeNextFrame = false;
         stageState = 0;
+        startAtKomaInfoList.Clear();
 
         if (AppHelper.GetIsStage(SysScene.CurrentSceneName))
         {

@@ -56,17 +56,25 @@ public class UserData
 		for (int i = 0; i < stageNum; i++)
 		{
 			stageStateList[i] = i == 0 ? StageState.Unlock : StageState.Lock;
-			HintData hintData = new HintData();
-			for (int j = 0; j < hintSettings.GetHintCountMax(); j++)
-			{
-				if (hintSettings.GetData(AppHelper.GetStageNameFromStageNo(i), j) == null)
-					hintData.hintState.Add(HintState.None);
-				else
-					hintData.hintState.Add(j == 0 ? HintState.Lock : HintState.Hide);
-			}
-			HintDataList.Add(hintData);
+			HintDataList.Add(newHintData(hintSettings, i));
 		}
 		SoundOnFlg = true;
+	}
+
+	/// <summary>
+	/// A stage's hints as a new game has them: the first hint's button shown.
+	/// </summary>
+	static HintData newHintData(HintTextSettingsList hintSettings, int stageNo)
+	{
+		HintData hintData = new HintData();
+		for (int j = 0; j < hintSettings.GetHintCountMax(); j++)
+		{
+			if (hintSettings.GetData(AppHelper.GetStageNameFromStageNo(stageNo), j) == null)
+				hintData.hintState.Add(HintState.None);
+			else
+				hintData.hintState.Add(j == 0 ? HintState.Lock : HintState.Hide);
+		}
+		return hintData;
 	}
 
 	/// <param name="isSaveFile">true when read from the save file, false from raw bytes</param>
@@ -84,6 +92,17 @@ public class UserData
 			for (int j = 0; j < hintNum; j++)
 				hintData.hintState.Add((HintState)bs.ReadInt());
 			HintDataList.Add(hintData);
+		}
+		// The stages added since the save was made: locked, or open when the stage before is
+		// cleared, each with its hints as a new game has them.
+		int stageCount = AppHelper.LoadSettings<YonkomaViewerResourceSettingsList>().DataList.Count;
+		HintTextSettingsList hintSettings = AppHelper.LoadSettings<HintTextSettingsList>();
+		for (int i = 0; i < stageCount; i++)
+		{
+			if (stageStateList[i] != StageState.NotExist)
+				continue;
+			stageStateList[i] = i == 0 || stageStateList[i - 1] == StageState.Clear ? StageState.Unlock : StageState.Lock;
+			HintDataList.Add(newHintData(hintSettings, i));
 		}
 	}
 

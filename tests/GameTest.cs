@@ -32,10 +32,12 @@ public abstract class GameTest : IDisposable
 		Directory.Delete(DataPath, true);
 	}
 
-	/// <summary>Starts the game (again), as the player does.</summary>
-	protected void Boot()
+	/// <summary>Starts the game (again), as the player does, with a resource folder if one is given.</summary>
+	protected void Boot(string resourceFolder = null)
 	{
 		Host.ClearScene();
+		if (resourceFolder != null)
+			Host.AddResourceFolder(resourceFolder);
 		Sys = new GameObject("SystemScene").AddComponent<SystemScene>();
 		Frames(60);
 	}

@@ -74,6 +74,22 @@ public class SaveTests : GameTest
 		Assert.Equal(UserData.StageState.Clear, Data.GetStageStateList()[0]);
 	}
 
+	[Fact]
+	public void AStageAddedSinceTheSaveOpensWhenTheStageBeforeIsCleared()
+	{
+		string fourStages = Path.Combine(System.AppContext.BaseDirectory, "FourStages");
+		Boot();
+		save();
+		Boot(fourStages);
+		Assert.Equal(UserData.StageState.Lock, Data.GetStageStateList()[3]);
+		Assert.Equal(new[] { UserData.HintState.Lock, UserData.HintState.None }, Data.HintDataList[3].hintState);
+		Boot();
+		Data.StageClear("stage003");
+		save();
+		Boot(fourStages);
+		Assert.Equal(UserData.StageState.Unlock, Data.GetStageStateList()[3]);
+	}
+
 	[Theory]
 	[InlineData(RuntimePlatform.Android)]
 	[InlineData(RuntimePlatform.IPhonePlayer)]

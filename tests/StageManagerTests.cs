@@ -38,6 +38,41 @@ public class StageManagerTests : GameTest
 	}
 
 	[Fact]
+	public void TheMenuKeepsTheKomaAndNoCursorShowsWhileItIsOpen()
+	{
+		Boot();
+		GoTo("stage001");
+		NextKoma();
+		NextKoma();
+		Click(580, 1068, 10);
+		Click(320, 468);
+		Assert.Equal(3, Sys.GameSceneManager.GetKomaCurrent());
+		Assert.Equal((false, true), (Ssae("bt_koma_next").gameObject.activeSelf, Ssae("bt_koma_prev").gameObject.activeSelf));
+		Click(40, 568, 0);
+		Click(580, 1068, 15);
+		Assert.True(Shows("window_menu"));
+		Assert.Equal((false, false), (Ssae("bt_koma_next").gameObject.activeSelf, Ssae("bt_koma_prev").gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void AfterLeavingAStageByItsMenuTheBackKeyHasOnlyTheNewScenesTargets()
+	{
+		Boot();
+		GoTo("stage001");
+		Click(580, 1068, 10);
+		Click(320, 668, 50);
+		Back();
+		Frames(5);
+		Assert.Equal("stgSelect", Sys.CurrentSceneName);
+		GoTo("stage001");
+		Click(580, 1068, 10);
+		Back();
+		Frames(2);
+		Assert.False(Shows("window_menu"));
+		Assert.DoesNotContain("KeyNotFoundException", Output.ToString());
+	}
+
+	[Fact]
 	public void ClearingAStageOpensTheNextAndItsNextButtonGoesThere()
 	{
 		Boot();

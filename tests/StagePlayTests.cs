@@ -46,6 +46,7 @@ public class StagePlayTests : GameTest
 		NextKoma();
 		Click(420, 818);
 		Assert.Equal("rattle", Anime("s1_drawer"));
+		Assert.False(Shows("window_item"));
 		board();
 		Assert.Equal(("off", "off", false, "off", "off", "off"), (Anime("s1_mark_all"), Anime("s1_mark_any"), Shows("s1_mark_order"), Anime("s1_mark_item"), Anime("s1_mark_stage"), Anime("s1_mark_count")));
 		Click(220, 238);
@@ -65,6 +66,7 @@ public class StagePlayTests : GameTest
 		Assert.Equal("d2", Anime("s1_dial"));
 		Click(420, 818);
 		Assert.Equal("open", Anime("s1_drawer"));
+		Assert.True(Shows("window_item"));
 		board();
 		Assert.Equal("on", Anime("s1_mark_item"));
 		Click(170, 818);
@@ -146,11 +148,41 @@ public class StagePlayTests : GameTest
 	}
 
 	[Fact]
-	public void UserDataThatIsNotJsonIsReportedAndTheStageGoesOn()
+	public void AFirstItemFromTheVaseWaitsInTheWindowThenGoesToThePanel()
+	{
+		Boot();
+		GoTo("stage001");
+		NextKoma();
+		Click(570, 818);
+		Assert.True(Shows("window_item"));
+		Assert.Equal("window_item_pos", GameObject.Find("gem_iwthumb").transform.parent.name);
+		Click(320, 518);
+		Assert.Equal("item_panel_pos_1", GameObject.Find("gem_thumb").transform.parent.name);
+		Click(570, 818);
+		Assert.False(Shows("window_item"));
+		Assert.DoesNotContain("KeyNotFoundException", Output.ToString());
+	}
+
+	[Fact]
+	public void TheDebugDisplayShowsTheFlagsInTheEditorOnly()
+	{
+		Boot();
+		GoTo("stage001");
+		NextKoma();
+		Click(120, 238);
+		Assert.Null(GameObject.Find("DebugText"));
+		Application.platform = RuntimePlatform.OSXEditor;
+		Frames(1);
+		Assert.Contains("flag a: Added", GameObject.Find("DebugText").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
+	public void UserDataThatIsNotJsonOrHasNoJoukenIsReportedAndTheStageGoesOn()
 	{
 		Boot();
 		GoTo("stage001");
 		Assert.Contains("「s1_poster」の「s1_poster」の0フレーム目のユーザーデータに構文エラーがあります", Output.ToString());
+		Assert.Contains("NullReferenceException", Output.ToString());
 		Click(320, 818);
 		Assert.Equal("open", Anime("s1_box"));
 	}

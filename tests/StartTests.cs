@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,10 +26,11 @@ public class StartTests : GameTest
 	public void TheStartButtonOpensTheStageSelect()
 	{
 		Boot();
+		Click(320, 368);
 		Click(320, 368, 50);
 		Assert.Equal("stgSelect", Sys.CurrentSceneName);
 		Assert.True(Shows("stage_select_left"));
-		Assert.Contains("[analytics] title action=next", Output.ToString());
+		Assert.Single(Regex.Matches(Output.ToString(), @"\[analytics\] title action=next"));
 	}
 
 	[Fact]

@@ -100,7 +100,8 @@ public class Script_SpriteStudio_Root : MonoBehaviour
 
 	/// <summary>
 	/// -1 for No, CountLoop or StartFrameNo keeps what was set before; int.MinValue / int.MaxValue
-	/// offsets play the whole animation; an end offset counts back from the last frame.
+	/// offsets play the whole animation; an end offset is added to the last frame (a negative one
+	/// ends earlier).
 	/// </summary>
 	public void AnimationPlay(int No, int CountLoop, int StartFrameNo, float RateSpeed, PlayStyle Style, string LabelStart, int FrameOffsetStart, string LabelEnd, int FrameOffsetEnd)
 	{
@@ -110,7 +111,7 @@ public class Script_SpriteStudio_Root : MonoBehaviour
 			this.CountLoop = CountLoop;
 		int last = animations.Length == 0 ? 0 : animations[AnimationNo].frames - 1;
 		frameStart = FrameOffsetStart == int.MinValue ? 0 : Math.Clamp(FrameOffsetStart, 0, last);
-		frameEnd = FrameOffsetEnd == int.MinValue || FrameOffsetEnd == int.MaxValue ? last : Math.Clamp(last - FrameOffsetEnd, frameStart, last);
+		frameEnd = FrameOffsetEnd == int.MinValue || FrameOffsetEnd == int.MaxValue ? last : Math.Clamp(last + FrameOffsetEnd, frameStart, last);
 		FrameNoNow = Math.Min(frameStart + Math.Max(StartFrameNo, 0), frameEnd);
 		plays = 0;
 		StatusIsPlaying = true;

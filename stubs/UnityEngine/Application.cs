@@ -56,7 +56,11 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get; set; }
+		/// <summary>True on the editor platforms, as in Unity's editor.</summary>
+		public static bool isDebugBuild
+		{
+			get { return Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor; }
+		}
 
 		public static void Log(object message)
 		{

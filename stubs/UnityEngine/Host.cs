@@ -2,7 +2,7 @@
  * Stands in for the Unity engine's player loop: the host's part, not Unity's API. It steps one
  * frame (Start once, then Update for every active behaviour, then coroutines), drives the mouse
  * and keys, sends pause, resume and quit to every behaviour, adds resource folders, and clears the
- * scene for tests.
+ * scene and those folders for tests.
  */
 using System.Collections.Generic;
 
@@ -73,8 +73,10 @@ namespace UnityEngine
 			Resources.Folders.Insert(0, folder);
 		}
 
+		/// <summary>Empties the scene and the added resource folders.</summary>
 		public static void ClearScene()
 		{
+			Resources.Folders.Clear();
 			foreach (GameObject root in GameObject.Roots.ToArray())
 				root.DestroyTree(true);
 			MonoBehaviour.All.Clear();

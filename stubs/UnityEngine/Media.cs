@@ -49,8 +49,11 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>With no clip, plays nothing, as in Unity.</summary>
 		public void Play()
 		{
+			if (clip == null)
+				return;
 			time = 0;
 			isPlaying = true;
 			paused = false;
@@ -59,6 +62,8 @@ namespace UnityEngine
 
 		public void Stop()
 		{
+			if (clip == null)
+				return;
 			if (isPlaying)
 				Debug.Log("[sound] " + name + " stops " + clip.name);
 			isPlaying = false;
