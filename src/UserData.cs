@@ -51,30 +51,34 @@ public class UserData
 	/// </summary>
 	public void InitData()
 	{
-		int stageNum = AppHelper.LoadSettings<YonkomaViewerResourceSettingsList>().DataList.Count;
-		HintTextSettingsList hintSettings = AppHelper.LoadSettings<HintTextSettingsList>();
-		for (int i = 0; i < stageNum; i++)
-		{
-			stageStateList[i] = i == 0 ? StageState.Unlock : StageState.Lock;
-			HintDataList.Add(newHintData(hintSettings, i));
-		}
+		addStages();
 		SoundOnFlg = true;
 	}
 
 	/// <summary>
-	/// A stage's hints as a new game has them: the first hint's button shown.
+	/// Each slot below the stage count that the data holds as NotExist (every one in a new game, the
+	/// stages added since a save was made) becomes locked, or open when the stage before it is
+	/// cleared or it is the first, and gets its hints with the first hint's button shown.
 	/// </summary>
-	static HintData newHintData(HintTextSettingsList hintSettings, int stageNo)
+	void addStages()
 	{
-		HintData hintData = new HintData();
-		for (int j = 0; j < hintSettings.GetHintCountMax(); j++)
+		int stageNum = AppHelper.LoadSettings<YonkomaViewerResourceSettingsList>().DataList.Count;
+		HintTextSettingsList hintSettings = AppHelper.LoadSettings<HintTextSettingsList>();
+		for (int i = 0; i < stageNum; i++)
 		{
-			if (hintSettings.GetData(AppHelper.GetStageNameFromStageNo(stageNo), j) == null)
-				hintData.hintState.Add(HintState.None);
-			else
-				hintData.hintState.Add(j == 0 ? HintState.Lock : HintState.Hide);
+			if (stageStateList[i] != StageState.NotExist)
+				continue;
+			stageStateList[i] = i == 0 || stageStateList[i - 1] == StageState.Clear ? StageState.Unlock : StageState.Lock;
+			HintData hintData = new HintData();
+			for (int j = 0; j < hintSettings.GetHintCountMax(); j++)
+			{
+				if (hintSettings.GetData(AppHelper.GetStageNameFromStageNo(i), j) == null)
+					hintData.hintState.Add(HintState.None);
+				else
+					hintData.hintState.Add(j == 0 ? HintState.Lock : HintState.Hide);
+			}
+			HintDataList.Add(hintData);
 		}
-		return hintData;
 	}
 
 	/// <param name="isSaveFile">true when read from the save file, false from raw bytes</param>
@@ -93,17 +97,7 @@ public class UserData
 				hintData.hintState.Add((HintState)bs.ReadInt());
 			HintDataList.Add(hintData);
 		}
-		// The stages added since the save was made: locked, or open when the stage before is
-		// cleared, each with its hints as a new game has them.
-		int stageCount = AppHelper.LoadSettings<YonkomaViewerResourceSettingsList>().DataList.Count;
-		HintTextSettingsList hintSettings = AppHelper.LoadSettings<HintTextSettingsList>();
-		for (int i = 0; i < stageCount; i++)
-		{
-			if (stageStateList[i] != StageState.NotExist)
-				continue;
-			stageStateList[i] = i == 0 || stageStateList[i - 1] == StageState.Clear ? StageState.Unlock : StageState.Lock;
-			HintDataList.Add(newHintData(hintSettings, i));
-		}
+		addStages();
 	}
 
 	public void SaveData(ByteStorage bs)
