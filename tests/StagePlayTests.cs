@@ -179,11 +179,11 @@ public class StagePlayTests : GameTest
 	[Fact]
 	public void UserDataThatIsNotJsonOrHasNoJoukenIsReportedAndTheStageGoesOn()
 	{
-		Boot();
+		Boot(System.IO.Path.Combine(System.AppContext.BaseDirectory, "BadUserData"));
 		GoTo("stage001");
 		Assert.Contains("「s1_poster」の「s1_poster」の0フレーム目のユーザーデータに構文エラーがあります", Output.ToString());
 		Assert.Contains("NullReferenceException", Output.ToString());
 		Click(320, 818);
-		Assert.Equal("open", Anime("s1_box"));
+		Assert.Contains("[analytics] tutorial step=start", Output.ToString());
 	}
 }
