@@ -145,7 +145,7 @@ public class GameDataInstance : MonoBehaviour
                 mem.Flush();
                 mem.Close();
 
-                return mem.GetBuffer();
+                return mem.ToArray();
             }
         }
     }

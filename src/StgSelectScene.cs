@@ -87,7 +87,6 @@ public class StgSelectScene : MonoBehaviour
 				{
 					yonkomaButtonIdList.Add(id);
 				}
-				setYonkomaIcon(ssae);
 			}
 			id = ssae.IDGetParts("bt_4koma_" + num + "_off");
 			if (id >= 0)
@@ -96,7 +95,6 @@ public class StgSelectScene : MonoBehaviour
 				{
 					yonkomaButtonLockIdList.Add(id);
 				}
-				setYonkomaLockIcon(ssae);
 			}
 
 			id = ssae.IDGetParts("stage_lock_" + num);
@@ -142,6 +140,8 @@ public class StgSelectScene : MonoBehaviour
 
 		stageNumPerPage = cnt;
 		SysScene.StageNumPerPage = stageNumPerPage;
+		setYonkomaIcon(ssae);
+		setYonkomaLockIcon(ssae);
 
 		int frgNum = SysScene.GetStageNum();
 		int frgMaxInPage = stageNumPerPage;

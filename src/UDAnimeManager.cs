@@ -125,7 +125,7 @@ public class UDAnimeManager : LocalMono2
                 {
                     Debug.Log("サムネイル「" + ssae.name + "」に当たり判定がありません");
                 }
-                int colliderId = thumbColliders[0].GetInstanceID();
+                int colliderId = thumbColliders.Length == 0 ? 0 : thumbColliders[0].GetInstanceID();
                 thumbnailList.Add(ssae.name, new ThumbnailData(ssae, colliderId));
             }
 
@@ -1259,34 +1259,34 @@ public class UDAnimeManager : LocalMono2
                     playAnimeList.Add(cmd);
                 doSomething = true;
             }
+        }
 
-            for (int i = 0; i < playAnimeList.Count; ++i)
+        for (int i = 0; i < playAnimeList.Count; ++i)
+        {
+            var cmd2 = playAnimeList[i];
+
+            if (cmd2.startAtKoma != 0)
             {
-                var cmd2 = playAnimeList[i];
-
-                if (cmd2.startAtKoma != 0)
-                {
-                    Debug.Log(cmd2.target);
-                    startAtKomaInfoList.Add(new StartAtKomaInfo { StartAtKoma = cmd2.startAtKoma, Cmd = cmd2, CmdKey = cmdKey });
-                }
-                else
-                {
-                    string target = playAnimeList[i].target;
-                    if (target.CompareTo("target_this") == 0)
-                    {
-                        string[] cmdKeyList = cmdKey.Split('/');
-                        target = cmdKeyList[0];
-                    }
-
-                    if(target.CompareTo("stage028_003_03_3to4_item2") == 0)
-                    {
-                        Debug.Log("");
-                    }
-
-                    PlaySsaeAnimeFromUserData(cmdKey, target, playAnimeList[i].animeName, playAnimeList[i].loop, playAnimeList[i].startOffset, playAnimeList[i].visibleAtEnd, playAnimeList[i].endOffset);
-                }
-
+                Debug.Log(cmd2.target);
+                startAtKomaInfoList.Add(new StartAtKomaInfo { StartAtKoma = cmd2.startAtKoma, Cmd = cmd2, CmdKey = cmdKey });
             }
+            else
+            {
+                string target = playAnimeList[i].target;
+                if (target.CompareTo("target_this") == 0)
+                {
+                    string[] cmdKeyList = cmdKey.Split('/');
+                    target = cmdKeyList[0];
+                }
+
+                if(target.CompareTo("stage028_003_03_3to4_item2") == 0)
+                {
+                    Debug.Log("");
+                }
+
+                PlaySsaeAnimeFromUserData(cmdKey, target, playAnimeList[i].animeName, playAnimeList[i].loop, playAnimeList[i].startOffset, playAnimeList[i].visibleAtEnd, playAnimeList[i].endOffset);
+            }
+
         }
         return doSomething;
     }
@@ -1933,7 +1933,7 @@ public class UDAnimeManager : LocalMono2
                     outputDebugComment(tempCmd, key, false);
                     CommandsDictAll.Add(key, commandInfo);
 
-                    if (tempCmd.jouken.CompareTo("useItem") == 0)
+                    if (string.Compare(tempCmd.jouken, "useItem") == 0)
                     {
                         if (tempCmd.target == null)
                         {
@@ -1974,7 +1974,7 @@ public class UDAnimeManager : LocalMono2
                             }
                         }
                     }
-                    else if (tempCmd.jouken.CompareTo("touch") == 0)
+                    else if (string.Compare(tempCmd.jouken, "touch") == 0)
                     {
                         if (currentSsaeData.CollidersList.Count >= 2)
                         {
@@ -2249,7 +2249,7 @@ public class UDAnimeManager : LocalMono2
                                     {
                                         if (CommandsDictAll.ContainsKey(currentSsaeData.CommandsKeyDict[k]))
                                         {
-                                            if (CommandsDictAll[currentSsaeData.CommandsKeyDict[k]].CmdGroup.jouken.CompareTo("useItem") != 0)
+                                            if (string.Compare(CommandsDictAll[currentSsaeData.CommandsKeyDict[k]].CmdGroup.jouken, "useItem") != 0)
                                                 continue;
                                         }
 

@@ -62,6 +62,9 @@ public class SaveTests : GameTest
 		Assert.Equal(UserData.StageState.Unlock, Data.GetStageStateList()[0]);
 		GameDataInstance.TryLoad().SetRawUserData(raw);
 		Assert.Equal(UserData.StageState.Clear, Data.GetStageStateList()[0]);
+		// the bytes of a save, no more
+		save();
+		Assert.Equal(File.ReadAllBytes(Path.Combine(DataPath, "savedata")), raw);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -143,6 +144,8 @@ public class StagePlayTests : GameTest
 		Drag(260, 88, 320, 768);
 		Assert.Equal("empty", Anime("item_panel"));
 		Assert.Equal("open", Anime("s1_door"));
+		// played once, though more commands follow it in the door's group
+		Assert.Single(Regex.Matches(Output.ToString(), @"^open\r?\ns1_door$", RegexOptions.Multiline));
 		Assert.Equal(UserData.StageState.Clear, Data.GetStageStateList()[0]);
 		Assert.Contains("[analytics] tutorial step=use_item", Output.ToString());
 	}
@@ -177,12 +180,12 @@ public class StagePlayTests : GameTest
 	}
 
 	[Fact]
-	public void UserDataThatIsNotJsonOrHasNoJoukenIsReportedAndTheStageGoesOn()
+	public void UserDataThatIsNotJsonIsReportedAGroupWithNoJoukenThrowsNothingAndTheStageGoesOn()
 	{
 		Boot(System.IO.Path.Combine(System.AppContext.BaseDirectory, "BadUserData"));
 		GoTo("stage001");
 		Assert.Contains("「s1_poster」の「s1_poster」の0フレーム目のユーザーデータに構文エラーがあります", Output.ToString());
-		Assert.Contains("NullReferenceException", Output.ToString());
+		Assert.DoesNotContain("NullReferenceException", Output.ToString());
 		Click(320, 818);
 		Assert.Contains("[analytics] tutorial step=start", Output.ToString());
 	}

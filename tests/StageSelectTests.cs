@@ -12,6 +12,8 @@ public class StageSelectTests : GameTest
 	public void SlotsShowEachStagesState()
 	{
 		Boot();
+		// the page's size known before the scene first opens, as a scene may hold it
+		Sys.StageNumPerPage = 2;
 		GoTo("stgSelect");
 		// stage001 open, its 4koma locked; stage002 locked, with no 4koma
 		Assert.Equal("bt_4koma_2_off bt_4koma_2_on stage_lock_1", hiddenParts());
