@@ -176,8 +176,8 @@ public class GameDataInstance : MonoBehaviour
 			float vol = 0;
 			if(AppHelper.GetUserData().SoundOnFlg)vol = 1;
 
-			SystemScene.Aamc.SetBGMVolume(vol);
-			SystemScene.Aamc.SetSEVolume(vol);
+			SystemScene.SoundManager.SetBGMVolume(vol);
+			SystemScene.SoundManager.SetSEVolume(vol);
 				Debug.Log("return from pause : set volume "+vol);
         }
     }

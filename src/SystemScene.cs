@@ -18,7 +18,7 @@ public class SystemScene : MonoBehaviour
 	const string RectangleAdUnitId = "rectangle";
 	const string RewardAdUnitId = "reward";
 
-	public static SoundManager Aamc;
+	public static SoundManager SoundManager;
 	static string yonkomaName = string.Empty;
 
 	public Camera MainCamera;
@@ -78,11 +78,11 @@ public class SystemScene : MonoBehaviour
 		StgSelectSceneManager = gameObject.AddComponent<StgSelectScene>();
 		GameSceneManager = gameObject.AddComponent<GameScene>();
 		YonkomaViewSceneManager = gameObject.AddComponent<YonkomaViewScene>();
-		Aamc = gameObject.AddComponent<SoundManager>();
+		SoundManager = gameObject.AddComponent<SoundManager>();
 
 		float volume = GameDataInstance.TryLoad().CurrentData.SoundOnFlg ? 1 : 0;
-		Aamc.SetBGMVolume(volume);
-		Aamc.SetSEVolume(volume);
+		SoundManager.SetBGMVolume(volume);
+		SoundManager.SetSEVolume(volume);
 
 		BnrView = new BannerView(BannerAdUnitId, AdSize.Banner, AdPosition.Bottom);
 		BnrView.LoadAd(new AdRequest.Builder().Build());

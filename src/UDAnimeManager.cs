@@ -680,7 +680,7 @@ public class UDAnimeManager : LocalMono2
         {
             showHint();
             SysScene.RewardVideoEndFlag = false;
-            SystemScene.Aamc.CancelPauseBGM();
+            SystemScene.SoundManager.CancelPauseBGM();
         }
 
         foreach (var pair in pauseCategoryDict)
@@ -1530,7 +1530,7 @@ public class UDAnimeManager : LocalMono2
                         SysScene.RewardVideoEndFlag = false;
                         SysScene.IsReworded = false;
                         Debug.Log("動画180426_4");
-                        SystemScene.Aamc.PauseBGM();
+                        SystemScene.SoundManager.PauseBGM();
                         SysScene.RewardBasedVideo.Show();
                     }
                     break;
@@ -1572,14 +1572,14 @@ public class UDAnimeManager : LocalMono2
                 SysScene.SetVisibleBannerRectangle(false);
                 break;
             case "soundOn":
-                SystemScene.Aamc.SetBGMVolume(1);
-                SystemScene.Aamc.SetSEVolume(1);
+                SystemScene.SoundManager.SetBGMVolume(1);
+                SystemScene.SoundManager.SetSEVolume(1);
                 AppHelper.GetUserData().SoundOnFlg = true;
                 GameDataInstance.TryLoad().SaveInstanceData();
                 break;
             case "soundOff":
-                SystemScene.Aamc.SetBGMVolume(0);
-                SystemScene.Aamc.SetSEVolume(0);
+                SystemScene.SoundManager.SetBGMVolume(0);
+                SystemScene.SoundManager.SetSEVolume(0);
                 AppHelper.GetUserData().SoundOnFlg = false;
                 GameDataInstance.TryLoad().SaveInstanceData();
                 break;
@@ -1719,20 +1719,20 @@ public class UDAnimeManager : LocalMono2
                 SysScene.GameSceneManager.StartKomaMovePrev();
                 break;
             case "playSe":
-                SystemScene.Aamc.PlaySE(cmd.target.ToInt());
+                SystemScene.SoundManager.PlaySE(cmd.target.ToInt());
                 break;
             case "playBgm":
-                SystemScene.Aamc.PlayBGM(cmd.target.ToInt());
+                SystemScene.SoundManager.PlayBGM(cmd.target.ToInt());
                 break;
             case "playJingle":
                 {
                     var jingle = cmd.target.ToInt();
-                    SystemScene.Aamc.PlayJNG(jingle);
-                    SystemScene.Aamc.StartDownBgmVolWhileJng(jingle);
+                    SystemScene.SoundManager.PlayJNG(jingle);
+                    SystemScene.SoundManager.StartDownBgmVolWhileJng(jingle);
                     break;
                 }
             case "stopBgmAll":
-                SystemScene.Aamc.StopBgmAll();
+                SystemScene.SoundManager.StopBgmAll();
                 break;
             case "openWebview":
                 {
