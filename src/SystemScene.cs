@@ -32,8 +32,8 @@ public class SystemScene : MonoBehaviour
 	public int StageNumPerPage;
 
 	public RewardBasedVideoAd RewardBasedVideo;
-	public bool IsReworded;
-	public bool IsRewordVideoFailed;
+	public bool IsRewarded;
+	public bool IsRewardVideoFailed;
 	public bool RewardVideoEndFlag;
 	public int RewardHintNo;
 	public BannerView BnrView;
@@ -159,8 +159,8 @@ public class SystemScene : MonoBehaviour
 		if (RewardBasedVideo == null)
 		{
 			RewardBasedVideo = new RewardBasedVideoAd();
-			RewardBasedVideo.OnAdFailedToLoad += (sender, args) => IsRewordVideoFailed = true;
-			RewardBasedVideo.OnAdRewarded += (sender, args) => IsReworded = true;
+			RewardBasedVideo.OnAdFailedToLoad += (sender, args) => IsRewardVideoFailed = true;
+			RewardBasedVideo.OnAdRewarded += (sender, args) => IsRewarded = true;
 			RewardBasedVideo.OnAdClosed += (sender, args) => RequestRewardBasedVideo();
 		}
 		RewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), RewardAdUnitId);

@@ -31,7 +31,7 @@ public class UDAnimeManager : LocalMono2
     GameObject stageParent;
     WebViewObject webViewObject;
     string itemThumbNameInItemWindow = string.Empty;
-    bool rewordVideoChecked = true;
+    bool rewardVideoChecked = true;
 
     bool useItemFlg = false;
     bool getItemFlg = false;
@@ -409,12 +409,12 @@ public class UDAnimeManager : LocalMono2
             if (!waitAndSetHintText())
                 return;
 
-            if(!rewordVideoChecked)
+            if(!rewardVideoChecked)
             {
                 Debug.Log("動画180426_1");
-                if (SysScene.IsReworded)
+                if (SysScene.IsRewarded)
                 {
-                    SysScene.IsReworded = false;
+                    SysScene.IsRewarded = false;
                     Time.timeScale = 1.0f;
                     int stageNo = AppHelper.GetStageNoFromStageName(SysScene.CurrentSceneName);
                     UserData.HintData hintData = AppHelper.GetUserData().HintDataList[stageNo];
@@ -426,21 +426,21 @@ public class UDAnimeManager : LocalMono2
                     }
 
                     SysScene.RewardVideoEndFlag = true;
-                    SysScene.IsRewordVideoFailed = false;
-                    rewordVideoChecked = true;
+                    SysScene.IsRewardVideoFailed = false;
+                    rewardVideoChecked = true;
 
                     Debug.Log("動画180426_2");
                 }
-                else if (SysScene.IsRewordVideoFailed)
+                else if (SysScene.IsRewardVideoFailed)
                 {
-                    SysScene.IsRewordVideoFailed = false;
+                    SysScene.IsRewardVideoFailed = false;
                     Time.timeScale = 1.0f;
                     var adCancelSsae = SysScene.GameSceneManager.GetAdCancelSsae();
                     Debug.Log("adCancelSsae = " + adCancelSsae.name);
                     PlaySsaeAnime(adCancelSsae, string.Empty, 1, 0, 0);
 
                     SysScene.RewardVideoEndFlag = true;
-                    rewordVideoChecked = true;
+                    rewardVideoChecked = true;
 
                     Debug.Log("動画180426_3");
                 }
@@ -1524,11 +1524,11 @@ public class UDAnimeManager : LocalMono2
                     }
                     else
                     {
-                        rewordVideoChecked = false;
+                        rewardVideoChecked = false;
                         
-                        SysScene.IsRewordVideoFailed = false;
+                        SysScene.IsRewardVideoFailed = false;
                         SysScene.RewardVideoEndFlag = false;
-                        SysScene.IsReworded = false;
+                        SysScene.IsRewarded = false;
                         Debug.Log("動画180426_4");
                         SystemScene.SoundManager.PauseBGM();
                         SysScene.RewardBasedVideo.Show();
