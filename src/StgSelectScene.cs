@@ -143,15 +143,15 @@ public class StgSelectScene : MonoBehaviour
 		setYonkomaIcon(ssae);
 		setYonkomaLockIcon(ssae);
 
-		int frgNum = SysScene.GetStageNum();
+		int stageNum = SysScene.GetStageNum();
 		int frgMaxInPage = stageNumPerPage;
-		int remainPage = frgNum % frgMaxInPage;
+		int remainPage = stageNum % frgMaxInPage;
 		int addPage = 0;
 		if (remainPage > 0)
 		{
 			addPage = 1;
 		}
-		int totalPage = (frgNum / frgMaxInPage) + addPage;		
+		int totalPage = (stageNum / frgMaxInPage) + addPage;		
 		for (int i = 0; i < totalPage; ++i)
 		{
 			string path;

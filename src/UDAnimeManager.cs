@@ -259,9 +259,9 @@ public class UDAnimeManager : LocalMono2
         if (AppHelper.GetIsStage(SysScene.CurrentSceneName))
         {
             stageParent = GameObject.Find(SysScene.CurrentSceneName + "(Clone)");
-            YonkomaViewerResourceSettingsList setteingList = SysScene.YonkomaViewerResourceSettingsListProp;
-            YonkomaViewerResourceSettings setteing = setteingList.GetData(SysScene.CurrentSceneName);
-            SysScene.GameSceneManager.SetStageToKomaMover(stageParent, setteing.KomaNum, setteing.StartKoma);
+            YonkomaViewerResourceSettingsList settingList = SysScene.YonkomaViewerResourceSettingsListProp;
+            YonkomaViewerResourceSettings setting = settingList.GetData(SysScene.CurrentSceneName);
+            SysScene.GameSceneManager.SetStageToKomaMover(stageParent, setting.KomaNum, setting.StartKoma);
         }
 
         //ヒントテキストの読み込み開始
@@ -844,27 +844,27 @@ public class UDAnimeManager : LocalMono2
     /// <summary>
     /// userDataから自動で再生
     /// </summary>
-    public void PlaySsaeAnimeFromUserData(string cmdKey, string animPrefavName, string animeName = "", int loop = 0, int startOffset = int.MinValue, bool visibleAtEnd = true, int endOffset = int.MinValue)
+    public void PlaySsaeAnimeFromUserData(string cmdKey, string animPrefabName, string animeName = "", int loop = 0, int startOffset = int.MinValue, bool visibleAtEnd = true, int endOffset = int.MinValue)
     {
-        if (!SsaeDict.ContainsKey(animPrefavName))
+        if (!SsaeDict.ContainsKey(animPrefabName))
         {
 
             string[] cmdKeyList = cmdKey.Split('/');
-            Debug.Log("「" + cmdKeyList[0] + "」の「" + cmdKeyList[1] + "」の" + cmdKeyList[3] + "フレーム目のユーザーデータ内の「" + animPrefavName + "」という名前のssaeがありません");
+            Debug.Log("「" + cmdKeyList[0] + "」の「" + cmdKeyList[1] + "」の" + cmdKeyList[3] + "フレーム目のユーザーデータ内の「" + animPrefabName + "」という名前のssaeがありません");
             return;
         }
 
-        PlaySsaeAnime(SsaeDict[animPrefavName].Ssae, animeName, loop, startOffset, endOffset);
-        SsaeData temp = SsaeDict[animPrefavName];
+        PlaySsaeAnime(SsaeDict[animPrefabName].Ssae, animeName, loop, startOffset, endOffset);
+        SsaeData temp = SsaeDict[animPrefabName];
         temp.LastAnimeCommandId = cmdKey;
-        SsaeDict[animPrefavName] = temp;
+        SsaeDict[animPrefabName] = temp;
 
         //visibleAtEndがfalseならアニメーション終了時に不可視に設定する
         if (!visibleAtEnd)
         {
             System.Action action = new System.Action(() =>
             {
-                SsaeDict[animPrefavName].Ssae.HideSetForce(0, true, false);
+                SsaeDict[animPrefabName].Ssae.HideSetForce(0, true, false);
             });
 
             CommandInfo temp2 = CommandsDictAll[cmdKey];
@@ -872,7 +872,7 @@ public class UDAnimeManager : LocalMono2
             CommandsDictAll[cmdKey] = temp2;
         }
 
-        addPlayingSsaeList(animPrefavName);
+        addPlayingSsaeList(animPrefabName);
     }
 
     /// <summary>
@@ -1636,9 +1636,9 @@ public class UDAnimeManager : LocalMono2
             case "setKomaCursorActiveTrue":
                 {
                     stageParent = GameObject.Find(SysScene.CurrentSceneName + "(Clone)");
-                    YonkomaViewerResourceSettingsList setteingList = SysScene.YonkomaViewerResourceSettingsListProp;
-                    YonkomaViewerResourceSettings setteing = setteingList.GetData(SysScene.CurrentSceneName);
-                    SysScene.GameSceneManager.SetStageToKomaMover(stageParent, setteing.KomaNum, setteing.StartKoma);
+                    YonkomaViewerResourceSettingsList settingList = SysScene.YonkomaViewerResourceSettingsListProp;
+                    YonkomaViewerResourceSettings setting = settingList.GetData(SysScene.CurrentSceneName);
+                    SysScene.GameSceneManager.SetStageToKomaMover(stageParent, setting.KomaNum, setting.StartKoma);
                     break;
                 }
             case "setKomaCursorActiveFalse":
@@ -1736,8 +1736,8 @@ public class UDAnimeManager : LocalMono2
                 break;
             case "openWebview":
                 {
-                    var eq = new GameObject("WebViewObject");
-                    webViewObject = (WebViewObject)eq.AddComponent(typeof(WebViewObject));
+                    var webViewGameObject = new GameObject("WebViewObject");
+                    webViewObject = (WebViewObject)webViewGameObject.AddComponent(typeof(WebViewObject));
                     webViewObject.Init((msg) =>
                     {
                         Debug.Log(msg);
