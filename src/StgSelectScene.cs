@@ -144,14 +144,13 @@ public class StgSelectScene : MonoBehaviour
 		setYonkomaLockIcon(ssae);
 
 		int stageNum = SysScene.GetStageNum();
-		int frgMaxInPage = stageNumPerPage;
-		int remainPage = stageNum % frgMaxInPage;
+		int remainPage = stageNum % stageNumPerPage;
 		int addPage = 0;
 		if (remainPage > 0)
 		{
 			addPage = 1;
 		}
-		int totalPage = (stageNum / frgMaxInPage) + addPage;		
+		int totalPage = (stageNum / stageNumPerPage) + addPage;		
 		for (int i = 0; i < totalPage; ++i)
 		{
 			string path;
@@ -167,11 +166,10 @@ public class StgSelectScene : MonoBehaviour
     {
         for (int n = 0; n < stageNumPerPage; n++)
 		{
-			int cnt = n;
 			int id = yonkomaButtonIdList[n];
-			string stageName = GetStageNameFromStageNumInPage(cnt);
+			string stageName = GetStageNameFromStageNumInPage(n);
 			// ステージが存在するかどうか
-			UserData.StageState state = AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + cnt];
+			UserData.StageState state = AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + n];
 			if (
 				state == UserData.StageState.NotExist
 			   )
@@ -186,8 +184,8 @@ public class StgSelectScene : MonoBehaviour
 			   )
 			{
 					if (
-						AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + cnt] == UserData.StageState.Lock ||
-						AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + cnt] == UserData.StageState.Unlock)
+						AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + n] == UserData.StageState.Lock ||
+						AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + n] == UserData.StageState.Unlock)
 					{
 						ssae.HideSetForce(id, true);
 
@@ -211,12 +209,11 @@ public class StgSelectScene : MonoBehaviour
 	{
 		for (int n = 0; n < stageNumPerPage; n++)
 		{
-			int cnt = n;
 			int id = yonkomaButtonLockIdList[n];
-			string stageName = GetStageNameFromStageNumInPage(cnt);
+			string stageName = GetStageNameFromStageNumInPage(n);
 
 			// ステージが存在するかどうか
-			UserData.StageState state = AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + cnt];
+			UserData.StageState state = AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + n];
 			if (
 				state == UserData.StageState.NotExist
 			   )
@@ -230,8 +227,8 @@ public class StgSelectScene : MonoBehaviour
 			   )
 			{
 				if (
-					AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + cnt] == UserData.StageState.Lock ||
-					AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + cnt] == UserData.StageState.Unlock)
+					AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + n] == UserData.StageState.Lock ||
+					AppHelper.GetUserData().GetStageStateList()[(stageNumPerPage * page) + n] == UserData.StageState.Unlock)
 				{
 					ssae.HideSetForce(id, false);
 

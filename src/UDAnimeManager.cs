@@ -775,14 +775,12 @@ public class UDAnimeManager : LocalMono2
 
     string getThumbName(string itemName)
     {
-        string str = itemName + ThumbName;
-        return str;
+        return itemName + ThumbName;
     }
 
     string getItemWindowThumbName(string itemName)
     {
-        string str = itemName + ItemWindowThumbName;
-        return str;
+        return itemName + ItemWindowThumbName;
     }
 
     /// <summary>
@@ -1318,8 +1316,7 @@ public class UDAnimeManager : LocalMono2
             }
         }
 
-        string cmdName = string.Empty;
-        cmdName = cmd.command;
+        string cmdName = cmd.command;
 
         switch (cmdName)
         {
@@ -1547,8 +1544,6 @@ public class UDAnimeManager : LocalMono2
                 }
             case "hideHint":
                 {
-                    HintTextSettingsList hintSettingList = SysScene.HintTextSettingsListProp;
-
                     for (int i = 0; i < hintList.Count; i++)
                     {
                         if (hintList[i] == null)
@@ -2195,7 +2190,7 @@ public class UDAnimeManager : LocalMono2
     /// 開いているSsaeをチェックしてuseItemを発動させるコマンドキーを返す
     /// 戻り値がstring.Emptyならnull
     /// </summary>
-    string itemUseCheck(SsaeData sd)
+    string itemUseCheck(SsaeData currentSsaeData)
     {
         if (draggingThumb.Ssae == null)
         {
@@ -2209,8 +2204,6 @@ public class UDAnimeManager : LocalMono2
             for (int i = 0; i < hits.Length; i++)
             {
                 //当たり判定のInstanceIDを取得して、ThumbInfoの当たり判定と比較する
-
-                SsaeData currentSsaeData = sd;
 
                 if (currentSsaeData.Ssae.FlagHideForce)
                 {
@@ -2354,9 +2347,7 @@ public class UDAnimeManager : LocalMono2
         {
             for (int i = 0; i < hintTextLoaderList.Count; i++)
             {
-                int i2 = i + 1;
-
-                GameObject hintObject = Instantiate(hintTextLoaderList[i].Resource, GameObject.Find("hint_parent_" + i2).transform);
+                GameObject hintObject = Instantiate(hintTextLoaderList[i].Resource, GameObject.Find("hint_parent_" + (i + 1)).transform);
                 hintObject.gameObject.transform.SetLocalPosX(0);
                 hintObject.gameObject.transform.SetLocalPosY(-19);
                 hintObject.gameObject.transform.SetLocalPosZ(-2);
